@@ -41,9 +41,10 @@ namespace System.Management
             StringBuilder name = new StringBuilder();
             for (int i = Prefix.Length; i < q.Length - 1; i++)
                 name.Append(q[i] == '\\' ? q[++i] : q[i]);
+            string wanted = name.ToString();
             ManagementObjectCollection found = new ManagementObjectCollection();
             foreach (string line in File.ReadAllLines(ManagementObject.PrintersFile))
-                if (line == name.ToString())
+                if (line == wanted)
                     found.Add(new ManagementObject(line));
             return found;
         }
