@@ -84,19 +84,25 @@ namespace ConsoleApp1
             // added for each quote and break the literal.
             objSelectQuery.QueryString = "SELECT * FROM Win32_Printer WHERE Name = '" + sPrinterName.Replace(@"\", @"\\").Replace("'", @"\'") + "'";
 
-            ManagementObjectSearcher objMOS = new ManagementObjectSearcher(objManagementScope, objSelectQuery);
-            ManagementObjectCollection objMOC = objMOS.Get();
-
-            // A printer removed or renamed since the list was read yields no match, and it is
-            // skipped without an error.
-            if (objMOC.Count == 0)
-                return;// printer not found!
-
-            foreach (ManagementObject objMO in objMOC)
+            using (ManagementObjectSearcher objMOS = new ManagementObjectSearcher(objManagementScope, objSelectQuery))
+            using (ManagementObjectCollection objMOC = objMOS.Get())
             {
-                // Win32_Printer.RenamePrinter returns a status code instead of throwing, and that
-                // code is discarded here.
-                objMO.InvokeMethod("RenamePrinter", new object[] { newName });
+                // A printer removed or renamed since the list was read yields no match, and it is
+                // skipped without an error.
+                if (objMOC.Count == 0)
+                    return;// printer not found!
+
+                foreach (ManagementObject objMO in objMOC)
+                {
+                    // Win32_Printer.RenamePrinter returns a status code instead of throwing; a nonzero
+                    // one is reported and makes the exit code 1, and the other printers go on.
+                    uint status = (uint)objMO.InvokeMethod("RenamePrinter", new object[] { newName });
+                    if (status != 0)
+                    {
+                        Console.Error.WriteLine("Renaming " + sPrinterName + " to " + newName + " failed: " + status);
+                        Environment.ExitCode = 1;
+                    }
+                }
             }
         }
 

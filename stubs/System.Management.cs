@@ -23,7 +23,7 @@ namespace System.Management
         public string QueryString { get; set; }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         const string Prefix = "SELECT * FROM Win32_Printer WHERE Name = '";
         readonly SelectQuery query;
@@ -48,9 +48,14 @@ namespace System.Management
                     found.Add(new ManagementObject(line));
             return found;
         }
+
+        public void Dispose() { }
     }
 
-    public class ManagementObjectCollection : List<ManagementObject> { }
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
+    {
+        public void Dispose() { }
+    }
 
     public class ManagementObject
     {
